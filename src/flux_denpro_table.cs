@@ -23,7 +23,6 @@ namespace Flux.Data
         public static Binary ToBinary(this FluxDirectionData[] data)
         {
             Binary result = null;
-            byte[] bytes;
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
             {
                 using (System.IO.BinaryWriter bw = new System.IO.BinaryWriter(ms))
@@ -33,8 +32,7 @@ namespace Flux.Data
                         bw.Write(value.Value);
                         bw.Write(value.Direction);
                     }
-                    bytes = ms.ToArray();
-                    result = bytes;
+                    result = ms.ToArray();
                 }
             }
             return result;
@@ -61,8 +59,7 @@ namespace Flux.Data
 
         public static FluxDirectionData[] ToFluxDirectionData(this Binary bin)
         {
-            byte[] buf = bin.ToArray();
-            return buf.ToFluxDirectionData();
+            return bin.ToArray().ToFluxDirectionData();
         }
     }
 
